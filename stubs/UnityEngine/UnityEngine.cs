@@ -22,7 +22,7 @@ namespace UnityEngine
 
         static GameObject Copy(GameObject original, Transform parent)
         {
-            var copy = new GameObject(original.name) { activeSelf = original.activeSelf };
+            var copy = new GameObject(original.name);
             copy.transform.localPosition = original.transform.localPosition;
             copy.transform.SetParent(parent);
             foreach (var component in original.Components.Where(c => c is not Transform))
@@ -49,16 +49,14 @@ namespace UnityEngine
             obj._destroyed = true;
         }
 
-        // a message such as Awake or Start, private or not, as the engine sends it
         internal static void Send(Component target, string message)
         {
-            var flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
             for (var type = target.GetType(); type != null; type = type.BaseType)
             {
-                var method = type.GetMethod(message, flags, Type.EmptyTypes);
+                var method = type.GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, Type.EmptyTypes);
                 if (method != null)
                 {
-                    method.Invoke(target, BindingFlags.DoNotWrapExceptions, null, null, null);
+                    method.Invoke(target, null);
                     return;
                 }
             }
@@ -87,7 +85,7 @@ namespace UnityEngine
                 AddComponent(type);
         }
         public Transform transform { get; }
-        public bool activeSelf { get; internal set; } = true;
+        public bool activeSelf { get; private set; } = true;
         public void SetActive(bool value) => activeSelf = value;
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
         public Component AddComponent(Type type)
@@ -142,7 +140,6 @@ namespace UnityEngine
 
     public static class Resources
     {
-        // Assets/Resources/PATH.png beside the program, or null
         public static T Load<T>(string path) where T : Object, new()
         {
             var file = Path.Combine(AppContext.BaseDirectory, "Assets", "Resources", path + ".png");
@@ -170,16 +167,12 @@ namespace UnityEngine.EventSystems
 
 namespace UnityEngine.UI
 {
-    public struct ColorBlock
-    {
-        public Color normalColor { get; set; }
-        public Color disabledColor { get; set; }
-    }
+    public record struct ColorBlock(Color normalColor, Color disabledColor);
 
     public class Selectable : EventSystems.UIBehaviour
     {
         public enum Transition { None, ColorTint }
-        public Transition transition { get; set; }
+        public Transition transition { get; set; } = Transition.ColorTint;
         public ColorBlock colors { get; set; }
     }
 

@@ -16,8 +16,8 @@ namespace Common
     {
         public enum CatalogType { UIRootControl }
         public enum ControlType { StandardControl }
-        public CatalogType Type { get; set; }
-        public ControlType controlType { get; set; }
+        public CatalogType Type;
+        public ControlType controlType;
     }
 
     public static class ResourceLoader

@@ -2,7 +2,6 @@ using System;
 
 namespace Autofac
 {
-    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public class RegisterAttribute : Attribute
     {
         public RegisterAttribute(Type type, object key)

@@ -79,9 +79,6 @@ namespace OwnBuilt.UI
             RefreshTreeView();
         }
 
-        /// <summary>
-        /// 显示展开的节点，移除其余的元素
-        /// </summary>
         public void RefreshTreeView()
         {
             var shown = new HashSet<TreeNode<object>>();
