@@ -55,6 +55,8 @@ public class TreeControlTests
         runtime.Mode = RuntimeMode.EditMode;
         _tree.gameObject.BroadcastMessage("Start");
         Assert.False(_tree.LeafTemplate.gameObject.activeSelf);
+        Expand(_root);
+        Assert.True(Item(_b).gameObject.activeSelf);
         runtime.Mode = RuntimeMode.RunMode;
         Assert.Equal(new Color(1, 1, 1, 0), _tree.LeafTemplate.Item.GetComponent<Selectable>().colors.normalColor);
         UnityEngine.Object.Destroy(_tree.gameObject);

@@ -22,7 +22,7 @@ namespace UnityEngine
 
         static GameObject Copy(GameObject original, Transform parent)
         {
-            var copy = new GameObject(original.name);
+            var copy = new GameObject(original.name) { activeSelf = original.activeSelf };
             copy.transform.localPosition = original.transform.localPosition;
             copy.transform.SetParent(parent);
             foreach (var component in original.Components.Where(c => c is not Transform))
@@ -85,7 +85,7 @@ namespace UnityEngine
                 AddComponent(type);
         }
         public Transform transform { get; }
-        public bool activeSelf { get; private set; } = true;
+        public bool activeSelf { get; internal set; } = true;
         public void SetActive(bool value) => activeSelf = value;
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
         public Component AddComponent(Type type)
