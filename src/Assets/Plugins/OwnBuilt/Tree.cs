@@ -97,7 +97,10 @@ namespace OwnBuilt.UI
             var template = depth == 0 ? RootTemplate : node.Children.Count > 0 ? NodeTemplate : LeafTemplate;
             var item = GetTreeViewItem(node);
             if (item && item.Source != template)
+            {
                 Destroy(item.gameObject);
+                item = null;
+            }
             if (!item)
             {
                 item = Instantiate(template, Content);
